@@ -1,0 +1,14 @@
+namespace steeringWheelTraining.Properties;
+
+using System.CodeDom.Compiler;
+using System.Configuration;
+using System.Runtime.CompilerServices;
+
+[CompilerGenerated]
+[GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "18.4.0.0")]
+internal sealed partial class Settings : ApplicationSettingsBase
+{
+	private static Settings defaultInstance = (Settings)(ApplicationSettingsBase)Synchronized((SettingsBase)new Settings());
+
+	public static Settings Default => defaultInstance;
+}
