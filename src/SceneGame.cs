@@ -136,8 +136,8 @@ public partial class SceneGame : System.Windows.Forms.Form
             reponse += sp.ReadLine();
 
             bool heardWareIssue = true;
-            // The command is resent up to three times, and each reply is appended before the next
-            // check.
+            // The command is resent up to three times, and each resent reply (two lines) is judged
+            // on its own.
             for (int i = 0; i < 3; i++)
             {
                 if (reponse.Contains("F"))
@@ -146,7 +146,7 @@ public partial class SceneGame : System.Windows.Forms.Form
                     heardWareIssue = true;
                     sp.WriteLine("1");
                     Thread.Sleep(100);
-                    reponse += sp.ReadLine();
+                    reponse = sp.ReadLine() + sp.ReadLine();
 
 
                 }

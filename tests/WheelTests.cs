@@ -1,0 +1,98 @@
+namespace steeringWheelTraining.Tests;
+
+using System.Diagnostics;
+
+public class WheelTests
+{
+    static void Closed(SceneGame game)
+    {
+        var listener = Ui.Field<Thread>(game, "usbThread");
+        Ui.Run(() => { game.Close(); return 0; });
+        listener?.Join(5000);
+    }
+
+    [Fact]
+    public void WheelInModeOneAfterAResendStartsTheListener()
+    {
+        var wheel = Ui.Start("wheel.py", "--off 1");
+        try
+        {
+            var game = Ui.OpenGame();
+            Assert.True(Ui.Field<Thread>(game, "usbThread").IsAlive);
+            Assert.Equal("request 1: mode 1 off", wheel.StandardOutput.ReadLine());
+            Assert.Equal("request 2: mode 1 on", wheel.StandardOutput.ReadLine());
+            Closed(game);
+        }
+        finally
+        {
+            Ui.Stop(wheel);
+        }
+    }
+
+    [Theory]
+    [InlineData("No SERIAL CH340", "--caption \"USB Serial Modem\"")]
+    [InlineData("Mult SERIAL CH340", "", "")]
+    [InlineData("駕駛模式1未啟動", "--off 99")]
+    public void WheelCheckFailureShowsItsMessageAndStartsNoListener(string message, params string[] wheelArgs)
+    {
+        var wheels = wheelArgs.Select(a => Ui.Start("wheel.py", a)).ToList();
+        try
+        {
+            var game = Ui.OpenGame();
+            Assert.Contains(message, Ui.Box());
+            Assert.False(Ui.Run(() => Ui.Field<Panel>(game, "webNorvetor").Visible));
+            Assert.Null(Ui.Field<Thread>(game, "usbThread"));
+            Closed(game);
+        }
+        finally
+        {
+            wheels.ForEach(Ui.Stop);
+        }
+    }
+
+    [Fact]
+    public void SteeringSendsKeyupAndKeydownOnEachChange()
+    {
+        var wheel = Ui.Start("wheel.py");
+        try
+        {
+            var mark = Ui.Mark();
+            var game = Ui.OpenGame();
+            Thread.Sleep(300);
+            foreach (var state in new[] { "L", "L", "R", "k" })
+                Ui.Type(wheel, state);
+            Assert.Equal(
+                new[] { "keyup ArrowUp", "keydown ArrowLeft", "keyup ArrowLeft", "keydown ArrowRight", "keyup ArrowRight", "keydown  " },
+                Ui.Keys(mark));
+            Closed(game);
+        }
+        finally
+        {
+            Ui.Stop(wheel);
+        }
+    }
+
+    [Fact]
+    public void LostOrGarbledSignalStopsListening()
+    {
+        var wheel = Ui.Start("wheel.py");
+        var game = Ui.OpenGame();
+        Ui.Stop(wheel);
+        Assert.Contains("硬件連接被中斷", Ui.Box());
+        Assert.False(Ui.Run(() => Ui.Field<Panel>(game, "webNorvetor").Visible));
+        Closed(game);
+
+        wheel = Ui.Start("wheel.py");
+        try
+        {
+            game = Ui.OpenGame();
+            Ui.Type(wheel, "x");
+            Assert.Contains("沒有L/R/C/k", Ui.Box());
+            Closed(game);
+        }
+        finally
+        {
+            Ui.Stop(wheel);
+        }
+    }
+}
