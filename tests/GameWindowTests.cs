@@ -30,8 +30,7 @@ public class GameWindowTests
         var wheel = Ui.Start("wheel.py", "--caption \"USB Serial Port\"");
         try
         {
-            var main = new SceneMain("tok", "42", "Amy");
-            Ui.Post(() => main.Show());
+            var main = Ui.Open(() => new SceneMain("tok", "42", "Amy"));
             var game = Ui.OpenGame();
             var listener = Ui.Field<Thread>(game, "usbThread");
             Assert.True(listener.IsAlive);

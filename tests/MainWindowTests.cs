@@ -8,16 +8,10 @@ public class MainWindowTests : IDisposable
 
     public void Dispose() => Ui.Stop(service);
 
-    static SceneMain Open(Func<SceneMain> create)
-    {
-        Ui.Post(() => create().Show());
-        return (SceneMain)Ui.Find("SceneMain");
-    }
-
     [Fact]
     public void StartShowsMemberAndProgram()
     {
-        var main = Open(() => new SceneMain("tok", "42", "Amy"));
+        var main = Ui.Open(() => new SceneMain("tok", "42", "Amy"));
         Assert.Equal("42", Ui.Run(() => Ui.Field<TextBox>(main, "txtUserId").Text));
         Assert.Equal("Amy", Ui.Run(() => Ui.Field<TextBox>(main, "txtName").Text));
         Assert.Equal("steeringWheelTraining v1.0.0", Ui.Run(() => Ui.Field<Label>(main, "labNameVersion").Text));
@@ -27,7 +21,7 @@ public class MainWindowTests : IDisposable
     [Fact]
     public void StartRecordsExerciseAndOpensGame()
     {
-        var main = Open(() => new SceneMain("tok", "42", "Amy"));
+        var main = Ui.Open(() => new SceneMain("tok", "42", "Amy"));
         Ui.Post(() => Ui.Field<Button>(main, "button1").PerformClick());
         Assert.Equal(
             "exercise recorded: {\"userId\": \"42\", \"log\": \"steeringWheelTraining start_browser -v1.0.0 -userId:42 -cardName:Amy\"",
@@ -40,7 +34,7 @@ public class MainWindowTests : IDisposable
     [Fact]
     public void RefusedOrUnreachableServiceShowsPR410AndNoGame()
     {
-        var main = Open(() => new SceneMain());
+        var main = Ui.Open(() => new SceneMain());
         Ui.Post(() => Ui.Field<Button>(main, "button1").PerformClick());
         var refused = Ui.Box();
         Assert.Contains("PR410", refused);

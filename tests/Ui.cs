@@ -65,12 +65,21 @@ static class Ui
         return Field<string>(box, "msgbox_text");
     }
 
-    /// <summary>Opens the game window as SceneMain's 開始 does.</summary>
-    public static SceneGame OpenGame()
+    /// <summary>Shows a new form on the UI thread, as a dialog where the program does, and waits until it is visible.</summary>
+    public static T Open<T>(Func<T> create, bool dialog = false) where T : Form
     {
-        Post(() => new SceneGame("tok", "42").ShowDialog());
-        return (SceneGame)Find("SceneGame");
+        T form = null;
+        Post(() =>
+        {
+            form = create();
+            if (dialog) form.ShowDialog(); else form.Show();
+        });
+        Until(() => form != null && form.Visible);
+        return form;
     }
+
+    /// <summary>Opens the game window as SceneMain's 開始 does.</summary>
+    public static SceneGame OpenGame() => Open(() => new SceneGame("tok", "42"), dialog: true);
 
     public static int Mark()
     {

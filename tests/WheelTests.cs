@@ -40,7 +40,7 @@ public class WheelTests
         {
             var game = Ui.OpenGame();
             Assert.Contains(message, Ui.Box());
-            Assert.False(Ui.Run(() => Ui.Field<Panel>(game, "webNorvetor").Visible));
+            Ui.Until(() => !Ui.Field<Panel>(game, "webNorvetor").Visible);
             Assert.Null(Ui.Field<Thread>(game, "usbThread"));
             Closed(game);
         }
@@ -79,7 +79,7 @@ public class WheelTests
         var game = Ui.OpenGame();
         Ui.Stop(wheel);
         Assert.Contains("硬件連接被中斷", Ui.Box());
-        Assert.False(Ui.Run(() => Ui.Field<Panel>(game, "webNorvetor").Visible));
+        Ui.Until(() => !Ui.Field<Panel>(game, "webNorvetor").Visible);
         Closed(game);
 
         wheel = Ui.Start("wheel.py");
