@@ -11,16 +11,20 @@
 #include <unistd.h>
 
 static int modem_lines;
+static int (*next)(int, unsigned long, ...);
+
+/* Looked up once at load, so that no ioctl call ever waits on the loader. */
+__attribute__((constructor)) static void find_next(void)
+{
+	next = (int (*)(int, unsigned long, ...))dlsym(RTLD_NEXT, "ioctl");
+}
 
 int ioctl(int fd, unsigned long request, ...)
 {
-	static int (*next)(int, unsigned long, ...);
 	va_list ap;
 	va_start(ap, request);
 	int *arg = va_arg(ap, int *);
 	va_end(ap);
-	if (!next)
-		next = (int (*)(int, unsigned long, ...))dlsym(RTLD_NEXT, "ioctl");
 	int result = next(fd, request, arg);
 	if (result == 0 || errno != ENOTTY || !isatty(fd))
 		return result;
