@@ -3,12 +3,12 @@
 
 It opens a pseudo-terminal, links it as the first free /dev/ttyUSB<n> (as root) and announces
 itself in /tmp/serial-devices with its caption, which the WMI stand-in (stubs/Wmi) lists.
-Stopping it (Ctrl-C, SIGTERM or the end of the --seconds) unplugs it: the port goes silent.
+Stopping it (Ctrl-C or SIGTERM) unplugs it: the port goes silent.
 It stays silent until it receives "1" and answers each "1" with two lines, with an F while
 driving mode 1 is off. Once mode 1 is on, it sends its state line every 50 ms, starting with C;
 each line typed on its input becomes the new state (L, R, C, k or anything else).
 Mono's SerialPort opens it only with stubs/ptymodem.so in LD_PRELOAD.
-Usage: python3 stubs/wheel.py [--caption "USB Serial Port"] [--off N] [--seconds S]
+Usage: python3 stubs/wheel.py [--caption "USB Serial Port"] [--off N]
 """
 import argparse
 import os
@@ -23,7 +23,6 @@ FOLDER = "/tmp/serial-devices"
 parser = argparse.ArgumentParser()
 parser.add_argument("--caption", default="USB-SERIAL CH340")
 parser.add_argument("--off", type=int, default=0, help="mode 1 stays off for the first N requests")
-parser.add_argument("--seconds", type=float, default=None, help="unplug after this many seconds")
 args = parser.parse_args()
 
 master, slave = os.openpty()
@@ -53,9 +52,8 @@ def send(text):
 
 state, requests, mode1, received, last = "C", 0, False, b"", 0.0
 typing = True
-end = time.monotonic() + args.seconds if args.seconds else None
 try:
-    while end is None or time.monotonic() < end:
+    while True:
         ready, _, _ = select.select([master] + ([sys.stdin] if typing else []), [], [], 0.05)
         if master in ready:
             try:
