@@ -91,9 +91,10 @@ public partial class SceneGame : System.Windows.Forms.Form
                 string[] portName_ = SerialPort.GetPortNames();
 
                 var ports = searcher.Get().Cast<ManagementBaseObject>().ToList().Select(p => p["Caption"].ToString());
-                // Each port name is paired with the first PnP caption that contains it. The list
-                // keeps the order of portName_, so ind indexes both lists.
-                List<string> wl = portName_.Select(n => n + " - " + ports.FirstOrDefault(s => s.Contains(n))).ToList();
+                // Each port name is paired with the first PnP caption that names it in parentheses,
+                // as in "(COM1)", so COM1 is not paired with COM10. The list keeps the order of
+                // portName_, so ind indexes both lists.
+                List<string> wl = portName_.Select(n => n + " - " + ports.FirstOrDefault(s => s.Contains("(" + n + ")"))).ToList();
                 int ind = 0;
                 foreach (string s in wl)
                 {
@@ -137,7 +138,7 @@ public partial class SceneGame : System.Windows.Forms.Form
 
             bool heardWareIssue = true;
             // The command is resent up to three times, and each resent reply (two lines) is judged
-            // on its own.
+            // on its own, the reply to the last resend after the loop.
             for (int i = 0; i < 3; i++)
             {
                 if (reponse.Contains("F"))
@@ -157,7 +158,7 @@ public partial class SceneGame : System.Windows.Forms.Form
                 }
             }
 
-            if (heardWareIssue)
+            if (heardWareIssue && reponse.Contains("F"))
             {
                 throw new Exception("硬件信訊中駕駛模式1未啟動，請返回，重新再試。");
             }
@@ -266,10 +267,10 @@ public partial class SceneGame : System.Windows.Forms.Form
 
             char[] readChar = tmpReponse.ToCharArray();
 
-            // '\0' means no key has been seen yet. The first character read becomes the starting
+            // '\0' means no key has been seen yet. The first L, R, C or k read becomes the starting
             // state, and no event is sent for it.
             if (lastKey == '\0')
-                lastKey = readChar[0];
+                lastKey = readChar.First(c => c == 'L' || c == 'R' || c == 'C' || c == 'k');
 
             // 方法 1: 如果你知道要交換的鍵碼
             var keyMappings = new Dictionary<char, KeyCodeMap>
@@ -284,10 +285,10 @@ public partial class SceneGame : System.Windows.Forms.Form
             for (int i = 0; i < readChar.Length; i++)
             {
 
-                // Events fire only when the character changes. A run of one character acts as a
-                // held key. For example, "LLR" after an 'L' gives one keyup ArrowLeft and then one
-                // keydown ArrowRight.
-                if (lastKey != readChar[i])
+                // Events fire only when the character changes, and characters that no key stands
+                // for are skipped. A run of one character acts as a held key. For example, "LLR"
+                // after an 'L' gives one keyup ArrowLeft and then one keydown ArrowRight.
+                if (lastKey != readChar[i] && keyMappings.ContainsKey(readChar[i]))
                 {
                     {
                         var currentChar = readChar[i];
@@ -302,7 +303,8 @@ public partial class SceneGame : System.Windows.Forms.Form
                             // it without blocking the read loop.
                             this.BeginInvoke(new MethodInvoker(delegate
                             {
-                                browser.CoreWebView2.ExecuteScriptAsync($"document.dispatchEvent(new KeyboardEvent('keyup', {{key: '{previousMapping.Key}', keyCode: {previousMapping.KeyCode}, bubbles: true}}));");
+                                // browser is null, or not initialized, if WebView2 failed to start.
+                                browser?.CoreWebView2?.ExecuteScriptAsync($"document.dispatchEvent(new KeyboardEvent('keyup', {{key: '{previousMapping.Key}', keyCode: {previousMapping.KeyCode}, bubbles: true}}));");
                                 // The 10 ms delay lets the keyup go out before the keydown. The
                                 // continuation runs on the thread pool, so it has to marshal back
                                 // to the UI thread again.
@@ -312,7 +314,7 @@ public partial class SceneGame : System.Windows.Forms.Form
                                     {
                                         this.BeginInvoke(new MethodInvoker(() =>
                                         {
-                                            browser.CoreWebView2.ExecuteScriptAsync($"document.dispatchEvent(new KeyboardEvent('keydown', {{key: '{currentMapping.Key}', keyCode: {currentMapping.KeyCode}, bubbles: true}}));");
+                                            browser?.CoreWebView2?.ExecuteScriptAsync($"document.dispatchEvent(new KeyboardEvent('keydown', {{key: '{currentMapping.Key}', keyCode: {currentMapping.KeyCode}, bubbles: true}}));");
                                         }));
                                     }
                                 });

@@ -98,9 +98,10 @@ public partial class SceneMain : Form
         }
 
         // The game opens only after the service returned a true status. ShowDialog blocks until
-        // the game closes.
+        // the game closes, and a closed dialog is not disposed on its own.
         game = new SceneGame(token,userId);
        game.ShowDialog();
+        game.Dispose();
     }
 
     private void SceneMain_FormClosing(object sender, FormClosingEventArgs e)

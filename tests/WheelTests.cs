@@ -1,6 +1,7 @@
 namespace steeringWheelTraining.Tests;
 
 using System.Diagnostics;
+using System.IO.Ports;
 
 public class WheelTests
 {
@@ -12,20 +13,26 @@ public class WheelTests
     }
 
     [Fact]
-    public void WheelInModeOneAfterAResendStartsTheListener()
+    public void WheelOnPortTenInModeOneAfterThreeResendsStartsTheListener()
     {
-        var wheel = Ui.Start("wheel.py", "--off 1");
+        // Ports 0 to 9 without a device caption, so the wheel is /dev/ttyUSB10 beside /dev/ttyUSB1.
+        var links = Enumerable.Range(0, 10).Select(n => $"/dev/ttyUSB{n}").ToList();
+        links.ForEach(l => Process.Start("ln", $"-s /dev/null {l}").WaitForExit());
+        var wheel = Ui.Start("wheel.py", "--off 3");
         try
         {
             var game = Ui.OpenGame();
             Assert.True(Ui.Field<Thread>(game, "usbThread").IsAlive);
-            Assert.Equal("request 1: mode 1 off", wheel.StandardOutput.ReadLine());
-            Assert.Equal("request 2: mode 1 on", wheel.StandardOutput.ReadLine());
+            Assert.Equal("/dev/ttyUSB10", Ui.Field<SerialPort>(game, "sp").PortName);
+            Assert.Equal(
+                new[] { "request 1: mode 1 off", "request 2: mode 1 off", "request 3: mode 1 off", "request 4: mode 1 on" },
+                Enumerable.Range(0, 4).Select(_ => wheel.StandardOutput.ReadLine()));
             Closed(game);
         }
         finally
         {
             Ui.Stop(wheel);
+            links.ForEach(File.Delete);
         }
     }
 
@@ -56,10 +63,12 @@ public class WheelTests
         var wheel = Ui.Start("wheel.py");
         try
         {
+            // The first line starts with a character that no key stands for.
+            Ui.Type(wheel, "xC");
             var mark = Ui.Mark();
             var game = Ui.OpenGame();
             Thread.Sleep(300);
-            foreach (var state in new[] { "L", "L", "R", "k" })
+            foreach (var state in new[] { "L", "L", "Rx", "k" })
                 Ui.Type(wheel, state);
             Assert.Equal(
                 new[] { "keyup ArrowUp", "keydown ArrowLeft", "keyup ArrowLeft", "keydown ArrowRight", "keyup ArrowRight", "keydown  " },
