@@ -13,7 +13,7 @@ partial class SceneGame
 	/// </summary>
 	private System.ComponentModel.IContainer components = null;
 
-	private System.Windows.Forms.Panel webNorvetor;
+	private System.Windows.Forms.Panel webPanel;
 
 	/// <summary>
 	/// 清除任何使用中的資源。
@@ -33,25 +33,25 @@ partial class SceneGame
 	/// </summary>
 	private void InitializeComponent()
 	{
-		webNorvetor = new System.Windows.Forms.Panel();
+		webPanel = new System.Windows.Forms.Panel();
 		SuspendLayout();
 
-		webNorvetor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        webNorvetor.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-        webNorvetor.BackColor = System.Drawing.SystemColors.Control;
-        webNorvetor.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        webNorvetor.Location = new System.Drawing.Point(1, -1);
-        webNorvetor.Margin = new System.Windows.Forms.Padding(0);
-        webNorvetor.Name = "webNorvetor";
-        webNorvetor.Size = new System.Drawing.Size(1263, 1010);
-        webNorvetor.TabIndex = 11;
+		webPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        webPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        webPanel.BackColor = System.Drawing.SystemColors.Control;
+        webPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+        webPanel.Location = new System.Drawing.Point(1, -1);
+        webPanel.Margin = new System.Windows.Forms.Padding(0);
+        webPanel.Name = "webPanel";
+        webPanel.Size = new System.Drawing.Size(1263, 1010);
+        webPanel.TabIndex = 11;
 		// 
 		// SceneGame
 		// 
 		AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
 		AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         ClientSize = new System.Drawing.Size(1264, 1011);
-        Controls.Add(webNorvetor);
+        Controls.Add(webPanel);
         FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         Margin = new System.Windows.Forms.Padding(4);
         Name = "SceneGame";

@@ -55,7 +55,7 @@ public partial class SceneGame : System.Windows.Forms.Form
             userDataFolder: webUserDataFolder,
             new CoreWebView2EnvironmentOptions(null, null, null, false, null));
             browser = new WebView2 { Dock = DockStyle.Fill };
-            webNorvetor.Controls.Add(browser);
+            webPanel.Controls.Add(browser);
             await browser.EnsureCoreWebView2Async(env); // 使用自訂環境初始化
                                                   // 初始化瀏覽器 --- END
 
@@ -177,7 +177,7 @@ public partial class SceneGame : System.Windows.Forms.Form
             catch { }
             // 您的錯誤處理
             System.Windows.Forms.MessageBox.Show(err.Message, "發生錯誤", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            webNorvetor.Visible = false;
+            webPanel.Visible = false;
             isReady = false;
 
         }
@@ -223,7 +223,7 @@ public partial class SceneGame : System.Windows.Forms.Form
                 {
                     this.Invoke(new MethodInvoker(() =>
                     {
-                        webNorvetor.Visible = false;
+                        webPanel.Visible = false;
 
                         System.Windows.Forms.MessageBox.Show(this, "硬件連接被中斷。請返回，重新再試。", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -251,7 +251,7 @@ public partial class SceneGame : System.Windows.Forms.Form
                     {
                         this.Invoke(new MethodInvoker(() =>
                         {
-                            webNorvetor.Visible = false;
+                            webPanel.Visible = false;
                             System.Windows.Forms.MessageBox.Show(this, "硬件信號沒有L/R/C/k。請返回，重新再試。", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                            

@@ -47,7 +47,7 @@ public class WheelTests
         {
             var game = Ui.OpenGame();
             Assert.Contains(message, Ui.Box());
-            Ui.Until(() => !Ui.Field<Panel>(game, "webNorvetor").Visible);
+            Ui.Until(() => !Ui.Field<Panel>(game, "webPanel").Visible);
             Assert.Null(Ui.Field<Thread>(game, "usbThread"));
             Closed(game);
         }
@@ -88,7 +88,7 @@ public class WheelTests
         var game = Ui.OpenGame();
         Ui.Stop(wheel);
         Assert.Contains("硬件連接被中斷", Ui.Box());
-        Ui.Until(() => !Ui.Field<Panel>(game, "webNorvetor").Visible);
+        Ui.Until(() => !Ui.Field<Panel>(game, "webPanel").Visible);
         Closed(game);
 
         wheel = Ui.Start("wheel.py");
