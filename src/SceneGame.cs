@@ -21,7 +21,7 @@ public partial class SceneGame : System.Windows.Forms.Form
     private SerialPort sp = null;
     private Thread? usbThread;
     private bool listenEnabled;
-    private StringBuilder reponse;
+    private StringBuilder response;
 
     public WebView2 browser;
     public SceneGame(string token, string userId)
@@ -88,19 +88,19 @@ public partial class SceneGame : System.Windows.Forms.Form
             int spCount = 0;
             using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Caption like '%(COM%'"))
             {
-                string[] portName_ = SerialPort.GetPortNames();
+                string[] portNames = SerialPort.GetPortNames();
 
-                var ports = searcher.Get().Cast<ManagementBaseObject>().ToList().Select(p => p["Caption"].ToString());
+                var captions = searcher.Get().Cast<ManagementBaseObject>().ToList().Select(p => p["Caption"].ToString());
                 // Each port name is paired with the first PnP caption that names it in parentheses,
                 // as in "(COM1)", so COM1 is not paired with COM10. The list keeps the order of
-                // portName_, so ind indexes both lists.
-                List<string> wl = portName_.Select(n => n + " - " + ports.FirstOrDefault(s => s.Contains("(" + n + ")"))).ToList();
+                // portNames, so ind indexes both lists.
+                List<string> portCaptions = portNames.Select(n => n + " - " + captions.FirstOrDefault(s => s.Contains("(" + n + ")"))).ToList();
                 int ind = 0;
-                foreach (string s in wl)
+                foreach (string s in portCaptions)
                 {
                     if (s.Contains("USB Serial Port") || s.Contains("SERIAL CH340")) 
                     {
-                        portName = portName_[ind];
+                        portName = portNames[ind];
                         spCount++;
                     }
                     
@@ -132,33 +132,33 @@ public partial class SceneGame : System.Windows.Forms.Form
             Thread.Sleep(100);
             // After "1" is sent, two reply lines are read. Any "F" in the accumulated reply counts
             // as driving mode 1 not started.
-            string reponse = sp.ReadLine();
+            string response = sp.ReadLine();
 
-            reponse += sp.ReadLine();
+            response += sp.ReadLine();
 
-            bool heardWareIssue = true;
+            bool hardwareIssue = true;
             // The command is resent up to three times, and each resent reply (two lines) is judged
             // on its own, the reply to the last resend after the loop.
             for (int i = 0; i < 3; i++)
             {
-                if (reponse.Contains("F"))
+                if (response.Contains("F"))
                 {
 
-                    heardWareIssue = true;
+                    hardwareIssue = true;
                     sp.WriteLine("1");
                     Thread.Sleep(100);
-                    reponse = sp.ReadLine() + sp.ReadLine();
+                    response = sp.ReadLine() + sp.ReadLine();
 
 
                 }
                 else
                 {
-                    heardWareIssue = false;
+                    hardwareIssue = false;
                     break;
                 }
             }
 
-            if (heardWareIssue && reponse.Contains("F"))
+            if (hardwareIssue && response.Contains("F"))
             {
                 throw new Exception("硬件信訊中駕駛模式1未啟動，請返回，重新再試。");
             }
@@ -195,7 +195,7 @@ public partial class SceneGame : System.Windows.Forms.Form
     private void usbListener()
     {
        
-        reponse = new StringBuilder();
+        response = new StringBuilder();
         int mistake = 0;
         while (true)
         {
@@ -210,7 +210,7 @@ public partial class SceneGame : System.Windows.Forms.Form
             Thread.Sleep(50);
             try
             {
-                reponse.Append(sp.ReadLine());
+                response.Append(sp.ReadLine());
             }
             catch (Exception err)
             {
@@ -236,9 +236,9 @@ public partial class SceneGame : System.Windows.Forms.Form
             }
 
             // CR and LF are stripped, so only the device's command characters are tested.
-            string tmpReponse = reponse.ToString().Replace("\r", "").Replace("\n", "");
+            string tmpResponse = response.ToString().Replace("\r", "").Replace("\n", "");
 
-            if (!tmpReponse.Contains("L") && !tmpReponse.Contains("R") && !tmpReponse.Contains("C") && !tmpReponse.Contains("k"))
+            if (!tmpResponse.Contains("L") && !tmpResponse.Contains("R") && !tmpResponse.Contains("C") && !tmpResponse.Contains("k"))
             {
               
                 // The mistake counter is never reset, so the sixth line without L, R, C or k since
@@ -261,11 +261,11 @@ public partial class SceneGame : System.Windows.Forms.Form
                 }
 
                 mistake++;
-                reponse.Clear();
+                response.Clear();
                 continue;
             }
 
-            char[] readChar = tmpReponse.ToCharArray();
+            char[] readChar = tmpResponse.ToCharArray();
 
             // '\0' means no key has been seen yet. The first L, R, C or k read becomes the starting
             // state, and no event is sent for it.
@@ -330,7 +330,7 @@ public partial class SceneGame : System.Windows.Forms.Form
 
             }
 
-            reponse.Clear();
+            response.Clear();
         }
     }
 
