@@ -24,7 +24,7 @@ partial class SceneMain
 
 	private System.Windows.Forms.Label label1;
 
-	private System.Windows.Forms.Button button1;
+	private System.Windows.Forms.Button btnStart;
 
 	private System.Windows.Forms.Button btnResetPermissions;
 
@@ -53,7 +53,7 @@ partial class SceneMain
 		label2 = new System.Windows.Forms.Label();
 		txtUserId = new System.Windows.Forms.TextBox();
 		label1 = new System.Windows.Forms.Label();
-		button1 = new System.Windows.Forms.Button();
+		btnStart = new System.Windows.Forms.Button();
 		btnResetPermissions = new System.Windows.Forms.Button();
 		((ISupportInitialize)pictureBox1).BeginInit();
 		groupBox2.SuspendLayout();
@@ -131,17 +131,17 @@ partial class SceneMain
 		label1.TabIndex = 0;
 		label1.Text = "會員編號:";
 		// 
-		// button1
+		// btnStart
 		// 
-		button1.Font = new System.Drawing.Font("PMingLiU", 18F);
-		button1.Location = new System.Drawing.Point(352, 330);
-		button1.Margin = new System.Windows.Forms.Padding(4);
-		button1.Name = "button1";
-		button1.Size = new System.Drawing.Size(121, 65);
-		button1.TabIndex = 20;
-		button1.Text = "開始";
-		button1.UseVisualStyleBackColor = true;
-		button1.Click += button1_Click;
+		btnStart.Font = new System.Drawing.Font("PMingLiU", 18F);
+		btnStart.Location = new System.Drawing.Point(352, 330);
+		btnStart.Margin = new System.Windows.Forms.Padding(4);
+		btnStart.Name = "btnStart";
+		btnStart.Size = new System.Drawing.Size(121, 65);
+		btnStart.TabIndex = 20;
+		btnStart.Text = "開始";
+		btnStart.UseVisualStyleBackColor = true;
+		btnStart.Click += btnStart_Click;
 		// 
 		// btnResetPermissions
 		// 
@@ -158,7 +158,7 @@ partial class SceneMain
 		Controls.Add(groupBox2);
 		Controls.Add(labNameVersion);
 		Controls.Add(pictureBox1);
-		Controls.Add(button1);
+		Controls.Add(btnStart);
 		Margin = new System.Windows.Forms.Padding(4);
 		MaximizeBox = false;
 		Name = "SceneMain";

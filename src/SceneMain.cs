@@ -48,16 +48,16 @@ public partial class SceneMain : Form
         txtName.Text = cardName;
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void btnStart_Click(object sender, EventArgs e)
     {
         string responseStr = "";
         try
         {
             // The whole URL is lowercased, and apiUrl must end where the path can be appended
             // directly.
-            HttpWebRequest result = (HttpWebRequest)WebRequest.Create(Common.apiUrl.ToLower().ToString() + "ews_spinner_hand_eye/application");
-            result.Method = "POST";
-            result.ContentType = "application/x-www-form-urlencoded;charset=utf8";
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Common.apiUrl.ToLower().ToString() + "ews_spinner_hand_eye/application");
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded;charset=utf8";
             // An empty query collection's ToString yields a URL-encoded body, such as
             // method=addExercise&log=...&userId=...&token=...
             System.Collections.Specialized.NameValueCollection nameValueCollection = HttpUtility.ParseQueryString(string.Empty);
@@ -69,12 +69,12 @@ public partial class SceneMain : Form
             // UTF-8 encoding matches the charset declared in ContentType.
             byte[] bytes = Encoding.UTF8.GetBytes(nameValueCollection.ToString());
 
-            using (Stream requestStream = result.GetRequestStream())
+            using (Stream requestStream = request.GetRequestStream())
             {
                 requestStream.Write(bytes, 0, bytes.Length);
             }
 
-            using (WebResponse response = result.GetResponse())
+            using (WebResponse response = request.GetResponse())
             {
                 using (StreamReader readerStream = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
@@ -82,8 +82,8 @@ public partial class SceneMain : Form
                 }
             }
 
-            dynamic responseObjt = JsonConvert.DeserializeObject(responseStr);
-            bool status = Convert.ToBoolean(responseObjt["status"]);
+            dynamic responseObject = JsonConvert.DeserializeObject(responseStr);
+            bool status = Convert.ToBoolean(responseObject["status"]);
             if(status == false)
             {
                 throw new Exception($"addExercise, status is false");

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Replacement for the exercise service (the maker's server behind Common.apiUrl), on 127.0.0.1.
 
-Takes POST /ews_spinner_hand_eye/application with the form that SceneMain.button1_Click sends
+Takes POST /ews_spinner_hand_eye/application with the form that SceneMain.btnStart_Click sends
 (method, log, userId, token). addExercise with a userId and a token records the exercise and
 answers {"status": true}; anything else answers {"status": false, "message": ...}.
 Usage: python3 stubs/exercise_service.py [port]   (default 8765, as in src/App.config)

@@ -22,7 +22,7 @@ public class MainWindowTests : IDisposable
     public void StartRecordsExerciseAndOpensGame()
     {
         var main = Ui.Open(() => new SceneMain("tok", "42", "Amy"));
-        Ui.Post(() => Ui.Field<Button>(main, "button1").PerformClick());
+        Ui.Post(() => Ui.Field<Button>(main, "btnStart").PerformClick());
         Assert.Equal(
             "exercise recorded: {\"userId\": \"42\", \"log\": \"steeringWheelTraining start_browser -v1.0.0 -userId:42 -cardName:Amy\"",
             service.StandardOutput.ReadLine().Split(new[] { ", \"time\"" }, 0)[0]);
@@ -35,7 +35,7 @@ public class MainWindowTests : IDisposable
     public void RefusedOrUnreachableServiceShowsPR410AndNoGame()
     {
         var main = Ui.Open(() => new SceneMain());
-        Ui.Post(() => Ui.Field<Button>(main, "button1").PerformClick());
+        Ui.Post(() => Ui.Field<Button>(main, "btnStart").PerformClick());
         var refused = Ui.Box();
         Assert.Contains("PR410", refused);
         Assert.Contains("\"status\": false", refused);
@@ -44,7 +44,7 @@ public class MainWindowTests : IDisposable
         Common.apiUrl = "http://127.0.0.1:9/";
         try
         {
-            Ui.Post(() => Ui.Field<Button>(main, "button1").PerformClick());
+            Ui.Post(() => Ui.Field<Button>(main, "btnStart").PerformClick());
             Assert.Contains("PR410", Ui.Box());
         }
         finally
