@@ -9,7 +9,6 @@ using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using System.Web;
 
 public partial class SceneGame : System.Windows.Forms.Form
@@ -170,7 +169,7 @@ public partial class SceneGame : System.Windows.Forms.Form
             try
             {
                 if (sp != null && sp.IsOpen) 
-                    {; sp.Close();
+                    { sp.Close();
                     }
                
             }
@@ -292,9 +291,8 @@ public partial class SceneGame : System.Windows.Forms.Form
                 {
                     {
                         var currentChar = readChar[i];
-                        var previousChar = lastKey;
 
-                        var previousMapping = keyMappings[previousChar];
+                        var previousMapping = keyMappings[lastKey];
                         var currentMapping = keyMappings[currentChar];
 
                         if (this.InvokeRequired && this.IsHandleCreated && !this.IsDisposed)

@@ -55,7 +55,7 @@ public partial class SceneMain : Form
         {
             // The whole URL is lowercased, and apiUrl must end where the path can be appended
             // directly.
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Common.apiUrl.ToLower().ToString() + "ews_spinner_hand_eye/application");
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Common.apiUrl.ToLower() + "ews_spinner_hand_eye/application");
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded;charset=utf8";
             // An empty query collection's ToString yields a URL-encoded body, such as
@@ -64,7 +64,7 @@ public partial class SceneMain : Form
             nameValueCollection.Add("method", "addExercise");
             nameValueCollection.Add("log", $"{Common.programName} start_browser -v{Common.version} -userId:{userId} -cardName:{cardName}");
             nameValueCollection.Add("userId",userId);
-            nameValueCollection.Add("token", token.ToString());
+            nameValueCollection.Add("token", token);
 
             // UTF-8 encoding matches the charset declared in ContentType.
             byte[] bytes = Encoding.UTF8.GetBytes(nameValueCollection.ToString());
@@ -93,7 +93,7 @@ public partial class SceneMain : Form
         {
             // The raw reply is shown so a server answer is visible. It is still empty if the
             // request failed before the reply was read.
-            System.Windows.Forms.MessageBox.Show("網絡存取資料發生錯誤，請稍後再試。 " + "\n\n錯誤碼:PR410\n" + $"錯誤信息:" + $"{err.Message}\n variable:responseStr:" + responseStr.ToString(), "發生錯誤", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            System.Windows.Forms.MessageBox.Show("網絡存取資料發生錯誤，請稍後再試。 " + "\n\n錯誤碼:PR410\n" + $"錯誤信息:" + $"{err.Message}\n variable:responseStr:" + responseStr, "發生錯誤", MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
         }
 

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "18.4.0.0")]
 internal sealed partial class Settings : ApplicationSettingsBase
 {
-    private static Settings defaultInstance = (Settings)(ApplicationSettingsBase)Synchronized((SettingsBase)new Settings());
+    private static Settings defaultInstance = (Settings)Synchronized(new Settings());
 
     public static Settings Default => defaultInstance;
 
@@ -18,10 +18,10 @@ internal sealed partial class Settings : ApplicationSettingsBase
     [DefaultSettingValue("False")]
     public bool HasGrantedMicrophonePermission {
         get {
-            return (bool)((SettingsBase)this)["HasGrantedMicrophonePermission"];
+            return (bool)this["HasGrantedMicrophonePermission"];
         }
         set {
-            ((SettingsBase)this)["HasGrantedMicrophonePermission"] = (object)value;
+            this["HasGrantedMicrophonePermission"] = value;
         }
     }
 }
