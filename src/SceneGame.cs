@@ -56,7 +56,6 @@ public partial class SceneGame : System.Windows.Forms.Form
             browser = new WebView2 { Dock = DockStyle.Fill };
             webPanel.Controls.Add(browser);
             await browser.EnsureCoreWebView2Async(env); // 使用自訂環境初始化
-                                                  // 初始化瀏覽器 --- END
 
             browser.CoreWebView2.Settings.IsStatusBarEnabled = true;
             browser.CoreWebView2.Settings.IsZoomControlEnabled = true;
@@ -126,7 +125,7 @@ public partial class SceneGame : System.Windows.Forms.Form
             sp.ReadTimeout = 3000;
             sp.Open();
 
-            // 1. 偵查1號駕駛模式有沒有啟動
+            // 偵查1號駕駛模式有沒有啟動
             sp.WriteLine("1");
             Thread.Sleep(100);
             // After "1" is sent, two reply lines are read. Any "F" in the accumulated reply counts
@@ -174,7 +173,6 @@ public partial class SceneGame : System.Windows.Forms.Form
                
             }
             catch { }
-            // 您的錯誤處理
             System.Windows.Forms.MessageBox.Show(err.Message, "發生錯誤", MessageBoxButtons.OK, MessageBoxIcon.Error);
             webPanel.Visible = false;
             isReady = false;
@@ -271,7 +269,6 @@ public partial class SceneGame : System.Windows.Forms.Form
             if (lastKey == '\0')
                 lastKey = readChar.First(c => c == 'L' || c == 'R' || c == 'C' || c == 'k');
 
-            // 方法 1: 如果你知道要交換的鍵碼
             var keyMappings = new Dictionary<char, KeyCodeMap>
             {
                 { 'L', new KeyCodeMap { Key = "ArrowLeft", KeyCode = 37 }},
